@@ -16,6 +16,7 @@ public class iap_con : MonoBehaviour
 		public virtual void Start ()
 		{
 				isready = false;
+				GoogleIAB.purchaseSucceededEvent += iap_con_finish_iap;
 				GoogleIAB.init (product_key);
 				refresh_iab_button ();
 				iap_con_ready ();
@@ -141,6 +142,11 @@ public class iap_con : MonoBehaviour
 		{
 				PlayerPrefs.SetInt ("iap_count", PlayerPrefs.GetInt ("iap_count") + iap_amount);
 				gameObject.SendMessage ("event_refresh_reward", SendMessageOptions.DontRequireReceiver);
+		}
+
+		public virtual void OnDestroy ()
+		{
+				GoogleIAB.purchaseSucceededEvent -= iap_con_finish_iap;
 		}
 
 		public void Main(){}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class bianjie : MonoBehaviour
+{
+	public GameObject player;
+}
