@@ -85,7 +85,8 @@ public static class Program
 	{
 		if (!t.gameObject.activeSelf) return;
 		UILabel label = t.gameObject.GetComponent("UILabel") as UILabel;
-		Console.WriteLine(indent + t.gameObject.name + " " + (label ? "\"" + label.text + "\"" : t.position.ToString()));
+		string turned = t.rotation.Equals(Quaternion.identity) ? "" : " turned " + t.eulerAngles;
+		Console.WriteLine(indent + t.gameObject.name + " " + (label ? "\"" + label.text + "\"" : t.position + turned));
 		foreach (Transform child in t) Look(child, indent + "  ");
 	}
 }
