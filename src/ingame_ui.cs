@@ -272,7 +272,7 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 		{
 			System.TimeSpan time;
 			time = default(System.TimeSpan);
-			time = (System.DateTime.Now - System.DateTime.Parse("10/27/2016 1:00:00 AM"));
+			time = (System.DateTime.Now - System.DateTime.Parse("10/27/2016 1:00:00 AM", System.Globalization.CultureInfo.InvariantCulture));
 			if (time.TotalSeconds > 1)
 			{
 				loading.showad = true;

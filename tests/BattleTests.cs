@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,19 @@ public class BattleTests : GameTest
 		Assert.Contains("ad: interstitial shown", Output(() => Engine.Run(8.1f)));
 		Engine.Run(2.1f);
 		Assert.Equal("650", Label("money_uilabel"));
+	}
+
+	[Fact]
+	public void A_battle_starts_on_a_device_that_writes_the_day_first()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		var day_first = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		day_first.DateTimeFormat.ShortDatePattern = "dd/MM/yyyy";
+		CultureInfo.CurrentCulture = day_first;
+		try { Open("test"); }
+		finally { CultureInfo.CurrentCulture = culture; }
+		Assert.NotNull(Find("player1(Clone)"));
+		Assert.True(loading.showad);
 	}
 
 	[Fact]
