@@ -31,8 +31,7 @@ public class al : MonoBehaviour
 	
 	public virtual IEnumerator  born_enemy ( int count_in  ){
 		var mission0  = loading.select_mission;
-		var count  = count_in;
-		for ( var i  =  0; i < count; i++)
+		for ( var i  =  0; i < count_in; i++)
 		{
 			var enemy_id  = 0  ;
 			if (mission0 < 2){
@@ -53,7 +52,7 @@ public class al : MonoBehaviour
 			}
 			enemy_id = Mathf.Clamp(enemy_id, 0, enemy_all.Length - 1);
 			GameObject buf_enemy = null;
-			if (islastwave && loading.bosstype > 0 && i == count - 1){
+			if (islastwave && loading.bosstype > 0 && i == count_in - 1){
 				enemy_id = loading.select_stage;
 				buf_enemy = Instantiate(boss_all[enemy_id], new Vector3(Random.Range(-120, +120), Random.value * 40 + 140, Random.Range(-200, 100)), transform.rotation) as GameObject;
 			}
@@ -63,7 +62,7 @@ public class al : MonoBehaviour
 			buf_enemy.transform.parent = transform;
 			plane_info buf_info = null;
 			buf_info = buf_enemy.GetComponent("plane_info") as plane_info;
-			if (i == count - 1 && islastwave){
+			if (i == count_in - 1 && islastwave){
 				if (loading.bosstype == 1){
 					buf_info.max_hp = (int)(buf_info.max_hp * 1.8f);
 					buf_enemy.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
@@ -111,22 +110,20 @@ public class al : MonoBehaviour
 		}
 		AudioSource[] buf_as = null;
 		buf_as = cur_plane.GetComponentsInChildren<AudioSource>();
-		var by  = buf_as;
 		
-		for ( int y  =  0, bz  =  by.Length; y < bz; y++)
+		for ( int i  =  0; i < buf_as.Length; i++)
 		{
-			AudioSource as_buf  = by[y]  ;
+			AudioSource as_buf  = buf_as[i]  ;
 			as_buf.volume = (float)0;
 		}
 		cur_plane.transform.rotation = plane_org.transform.rotation;
 		cur_plane.transform.parent = plane_org.transform;
 		TrailRenderer[] buf_tr  = null;
 		buf_tr = cur_plane.GetComponentsInChildren<TrailRenderer>();
-		var fa  = buf_tr;
 		
-		for ( int fb  =  0, fc  =  fa.Length; fb < fc; fb++)
+		for ( int i  =  0; i < buf_tr.Length; i++)
 		{
-			TrailRenderer t  = fa[fb]  ;
+			TrailRenderer t  = buf_tr[i]  ;
 			t.enabled = false;
 		}
 		return buf_plane;
