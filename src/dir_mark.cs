@@ -26,9 +26,8 @@ public class dir_mark : MonoBehaviour
 					dot_value = Vector3.Dot(dir_mark_all[ii].transform.forward, transform.forward);
 					if (dot_value <= 0.98 && dot_value >= -0.98){
 						dir_mark_all[ii].transform.localPosition = Vector3.zero;
-						var x  = 2  ;
 						var buf_at  = dir_mark_all[ii].transform.localPosition;
-						buf_at.z = x;
+						buf_at.z = 2;
 						dir_mark_all[ii].transform.localPosition = buf_at;
 					}
 					else {

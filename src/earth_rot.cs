@@ -50,10 +50,9 @@ public class earth_rot : MonoBehaviour
 	
 	public virtual void  LateUpdate (){
 		rot_speed = Mathf.Lerp(rot_speed, move_dir.x / touch_range * 50, Time.deltaTime * speed_damp);
-		var y  = transform.eulerAngles.y - rot_speed * Time.deltaTime * 2  ;
-		var buf0  = transform.eulerAngles;
-		buf0.y = y;
-		transform.eulerAngles = buf0;
+		var buf_angles  = transform.eulerAngles;
+		buf_angles.y = buf_angles.y - rot_speed * Time.deltaTime * 2;
+		transform.eulerAngles = buf_angles;
 	}
 
 	public void Main(){}

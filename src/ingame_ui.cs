@@ -191,11 +191,9 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 			{
 				if (sniper_bar.transform.localScale.x != 0)
 				{
-					int zero;
 					UnityEngine.Vector3 scale2;
-					zero = 0;
 					scale2 = sniper_bar.transform.localScale;
-					scale2.x = zero;
+					scale2.x = 0;
 					sniper_bar.transform.localScale = scale2;
 				}
 				if (!sniper_no.activeSelf) sniper_no.SetActive(true);
@@ -218,11 +216,9 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 			{
 				if (shootgun_bar.transform.localScale.x != 0)
 				{
-					int zero;
 					UnityEngine.Vector3 scale4;
-					zero = 0;
 					scale4 = shootgun_bar.transform.localScale;
-					scale4.x = zero;
+					scale4.x = 0;
 					shootgun_bar.transform.localScale = scale4;
 				}
 				if (!shootgun_no.activeSelf) shootgun_no.SetActive(true);
@@ -245,11 +241,9 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 			{
 				if (missile_bar.transform.localScale.x != 0)
 				{
-					int zero;
 					UnityEngine.Vector3 scale6;
-					zero = 0;
 					scale6 = missile_bar.transform.localScale;
-					scale6.x = zero;
+					scale6.x = 0;
 					missile_bar.transform.localScale = scale6;
 				}
 				if (!missile_no.activeSelf) missile_no.SetActive(true);

@@ -452,7 +452,6 @@ public class mainbar_ui : MonoBehaviour
 		
         plane_name_uilabel.text = plane_name_all[plane_id];
 
-        plane_info planeinfo=(plane_info)plane_sys.gameObject.GetComponent("plane_info");
 		armor_uilabel.text = up_armor_uilabel.text;
 		speed_uilabel.text = up_speed_uilabel.text;
 		energy_uilabel.text = up_energy_uilabel.text;
