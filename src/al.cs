@@ -19,12 +19,12 @@ public class al : MonoBehaviour
 	}
 	
 	public virtual IEnumerator  born_first_wave ( int count_in  ){
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		StartCoroutine(born_enemy(count_in));
 	}
 	
 	public virtual IEnumerator  born_last_wave ( int count_in  ){
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		islastwave = true;
 		StartCoroutine(born_enemy(count_in));
 	}
@@ -80,7 +80,7 @@ public class al : MonoBehaviour
 			else {
 				buf_info.max_hp = buf_info.max_hp * 1;
 			}
-			yield return new WaitForSeconds((float)3);
+			yield return new WaitForSeconds(3);
 		}
 	}
 	
@@ -88,8 +88,8 @@ public class al : MonoBehaviour
 		if (cur_plane){
 			Destroy(cur_plane);
 		}
-		cur_plane = Instantiate(player_all [id_in], new Vector3((float)0, (float)1, (float)0), transform.rotation)  as GameObject;
-		cur_plane.transform.localScale = new Vector3((float)2, (float)2, (float)2);
+		cur_plane = Instantiate(player_all [id_in], new Vector3(0, 1, 0), transform.rotation)  as GameObject;
+		cur_plane.transform.localScale = new Vector3(2, 2, 2);
 		plane_sys buf_plane = null;
 		buf_plane = cur_plane.GetComponent("plane_sys") as plane_sys;
 		buf_plane.stop = true;
@@ -114,7 +114,7 @@ public class al : MonoBehaviour
 		for ( int i  =  0; i < buf_as.Length; i++)
 		{
 			AudioSource as_buf  = buf_as[i]  ;
-			as_buf.volume = (float)0;
+			as_buf.volume = 0;
 		}
 		cur_plane.transform.rotation = plane_org.transform.rotation;
 		cur_plane.transform.parent = plane_org.transform;
@@ -131,7 +131,7 @@ public class al : MonoBehaviour
 	
 	public virtual GameObject  born_player (  ){
 		GameObject buf_p = null;
-		buf_p = Instantiate(player_all [loading.plane_id], new Vector3((float)0, (float)140, (float)-100), transform.rotation)  as GameObject;
+		buf_p = Instantiate(player_all [loading.plane_id], new Vector3(0, 140, -100), transform.rotation)  as GameObject;
 		plane_info buf_info = null;
 		buf_info = buf_p.GetComponent("plane_info") as plane_info;
 		plane_sys buf_plane = null;

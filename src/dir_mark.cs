@@ -31,15 +31,15 @@ public class dir_mark : MonoBehaviour
 						dir_mark_all[ii].transform.localPosition = buf_at;
 					}
 					else {
-						dir_mark_all[ii].transform.localPosition = new Vector3((float)0, (float)700, (float)0);
+						dir_mark_all[ii].transform.localPosition = new Vector3(0, 700, 0);
 					}
 				}
 				else {
-					dir_mark_all[ii].transform.localPosition = new Vector3((float)0, (float)700, (float)0);
+					dir_mark_all[ii].transform.localPosition = new Vector3(0, 700, 0);
 				}
 			}
 			else {
-				dir_mark_all[ii].transform.localPosition = new Vector3((float)0, (float)700, (float)0);
+				dir_mark_all[ii].transform.localPosition = new Vector3(0, 700, 0);
 			}
 			ii+=1;
 		}

@@ -54,7 +54,7 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 		{
 			player = this.born_enemy.born_player();
 			player.transform.parent = grounp0;
-			this.StartCoroutine(this.cam_sys.findplayer((float)0));
+			this.StartCoroutine(this.cam_sys.findplayer(0));
 			this.cam_sys.player = player;
 			this.cam_sys.plane_sys = ((plane_sys)player.GetComponent("plane_sys"));
 			this.cam_sys.ai_sys = ((ai_sys)player.GetComponent("ai_sys"));
@@ -111,27 +111,27 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 		}
 		UnityEngine.PlayerPrefs.SetInt("money", (UnityEngine.PlayerPrefs.GetInt("money") + reward_count));
 		statebar.SetActive(false);
-		yield return new UnityEngine.WaitForSeconds((float)2);
+		yield return new UnityEngine.WaitForSeconds(2);
 		finalbar.SetActive(true);
 		UnityEngine.AudioSource.PlayClipAtPoint(ui_sound, (new UnityEngine.Vector3(0, 0, 0)));
-		yield return new UnityEngine.WaitForSeconds((float)0.3f);
+		yield return new UnityEngine.WaitForSeconds(0.3f);
 		killed.SetActive(true);
 		UnityEngine.AudioSource.PlayClipAtPoint(ui_sound, (new UnityEngine.Vector3(0, 0, 0)));
-		yield return new UnityEngine.WaitForSeconds((float)0.3f);
+		yield return new UnityEngine.WaitForSeconds(0.3f);
 		killed_uilabel.text = enemy_killed.ToString();
 		UnityEngine.AudioSource.PlayClipAtPoint(ui_sound, (new UnityEngine.Vector3(0, 0, 0)));
-		yield return new UnityEngine.WaitForSeconds((float)0.3f);
+		yield return new UnityEngine.WaitForSeconds(0.3f);
 		reward.SetActive(true);
 		UnityEngine.AudioSource.PlayClipAtPoint(ui_sound, (new UnityEngine.Vector3(0, 0, 0)));
-		yield return new UnityEngine.WaitForSeconds((float)0.3f);
+		yield return new UnityEngine.WaitForSeconds(0.3f);
 		coin.SetActive(true);
 		UnityEngine.AudioSource.PlayClipAtPoint(ui_sound, (new UnityEngine.Vector3(0, 0, 0)));
-		yield return new UnityEngine.WaitForSeconds((float)0.3f);
+		yield return new UnityEngine.WaitForSeconds(0.3f);
 		reward_uilabel.text = reward_count.ToString();
 		UnityEngine.AudioSource.PlayClipAtPoint(ui_sound, (new UnityEngine.Vector3(0, 0, 0)));
-		yield return new UnityEngine.WaitForSeconds((float)2.5f);
+		yield return new UnityEngine.WaitForSeconds(2.5f);
 		finalbar.SetActive(false);
-		yield return new UnityEngine.WaitForSeconds((float)2);
+		yield return new UnityEngine.WaitForSeconds(2);
 		this.show_ad_inter();
 		loading.levelname = "mainbar";
 		UnityEngine.Application.LoadLevel("loading");
@@ -139,7 +139,7 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		mission_uilabel.text = enemy_killed.ToString() + (" / " + total_enemy.ToString());
-		if ((bool)this.cam_sys.plane_sys)
+		if (this.cam_sys.plane_sys)
 		{
 			float machinegun_bar_scale;
 			UnityEngine.Vector3 scale;
@@ -173,7 +173,7 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 				if (!machinegun_no.activeSelf) machinegun_no.SetActive(true);
 			}
 			else if (machinegun_no.activeSelf) machinegun_no.SetActive(false);
-			if ((bool)this.cam_sys.plane_sys.sniper_sys)
+			if (this.cam_sys.plane_sys.sniper_sys)
 			{
 				float sniper_bar_scale;
 				UnityEngine.Vector3 scale1;
@@ -198,7 +198,7 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 				}
 				if (!sniper_no.activeSelf) sniper_no.SetActive(true);
 			}
-			if ((bool)this.cam_sys.plane_sys.shootgun_sys)
+			if (this.cam_sys.plane_sys.shootgun_sys)
 			{
 				float shootgun_bar_scale;
 				UnityEngine.Vector3 scale3;
@@ -223,7 +223,7 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 				}
 				if (!shootgun_no.activeSelf) shootgun_no.SetActive(true);
 			}
-			if ((bool)this.cam_sys.plane_sys.missile_con)
+			if (this.cam_sys.plane_sys.missile_con)
 			{
 				float missile_bar_scale;
 				UnityEngine.Vector3 scale5;

@@ -14,8 +14,8 @@ public class loading : UnityEngine.MonoBehaviour
 	[NonSerialized] public static int select_stage;
 	public virtual IEnumerator Start()
 	{
-		UnityEngine.AudioListener.volume = (float)1;
-		yield return new UnityEngine.WaitForSeconds((float)2);
+		UnityEngine.AudioListener.volume = 1;
+		yield return new UnityEngine.WaitForSeconds(2);
 		UnityEngine.Application.LoadLevel(levelname);
 	}
 	public virtual void Main()

@@ -345,7 +345,7 @@ public class mainbar_ui : MonoBehaviour
 
 		obj="missile";
 		
-		up_missile_uilabel.text = (plane_sys.missile_damage * ((float)1+ (0.025f * PlayerPrefs.GetInt("lv" + plane_id + obj)))).ToString("f1") + " * " + plane_sys.missile_count.ToString();
+		up_missile_uilabel.text = (plane_sys.missile_damage * (1+ (0.025f * PlayerPrefs.GetInt("lv" + plane_id + obj)))).ToString("f1") + " * " + plane_sys.missile_count.ToString();
 		up_missile_lv_uilabel.text = "LV." + PlayerPrefs.GetInt("lv" + plane_id + obj);
         up_missile_price_uilabel.text = (plane_price_all[plane_id] * 0.075f * (PlayerPrefs.GetInt("lv" + plane_id + obj)+1)).ToString("f0");
 
