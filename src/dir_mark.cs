@@ -9,7 +9,7 @@ public class dir_mark : MonoBehaviour
 	public virtual void  Start (){
 		dir_mark_all = new GameObject[20];
 		int i  = 0  ;
-		while ( i < 20) {
+		while ( i < dir_mark_all.Length) {
 			dir_mark_all[i] = Instantiate(buf0, buf0.transform.position, buf0.transform.rotation) as GameObject;
 			dir_mark_all[i].transform.parent = buf0.transform.parent;
 			dir_mark_all[i].transform.localScale = buf0.transform.localScale;
