@@ -26,14 +26,14 @@ public class free_coin_con : MonoBehaviour
 		public virtual void check_time ()
 		{
 				var buf_time = System.DateTime.Now - System.DateTime.Parse (PlayerPrefs.GetString ("freetime"));
-				var ttt = PlayerPrefs.GetInt ("nextmulti");
-				var buf_value = ((int)(35 + ttt * ttt * 15 - buf_time.TotalSeconds));
+				var next_multi = PlayerPrefs.GetInt ("nextmulti");
+				var buf_value = ((int)(35 + next_multi * next_multi * 15 - buf_time.TotalSeconds));
 				if (buf_value < 0) {
 						buf_value = 0;
 				}
 				next_time_uilabel.text = "FREE COINS IN:" + buf_value + " s";
 
-				if ((35 + ttt * ttt * 15 - buf_time.TotalSeconds) <= 0) {
+				if ((35 + next_multi * next_multi * 15 - buf_time.TotalSeconds) <= 0) {
 						if (AdMobAndroid.isInterstitialReady ()) {
 								free_coin_button.SetActive (true);
 								next_time_uilabel.gameObject.SetActive (false);

@@ -142,9 +142,9 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 		if (this.cam_sys.plane_sys)
 		{
 			float machinegun_bar_scale;
-			UnityEngine.Vector3 scale;
+			UnityEngine.Vector3 machinegun_scale;
 			float energy_bar_scale;
-			UnityEngine.Vector3 scale_;
+			UnityEngine.Vector3 energy_scale;
 
 			if (!help)
 			{
@@ -161,13 +161,13 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 				if (player_dead && !battleend) this.battle_end(false);
 			}
 			machinegun_bar_scale = (this.cam_sys.plane_sys.machinegun_sys.machinegun_overheat_max - this.cam_sys.plane_sys.machinegun_sys.machinegun_overheat_count) / this.cam_sys.plane_sys.machinegun_sys.machinegun_overheat_max;
-			scale = machinegun_bar.transform.localScale;
-			scale.x = machinegun_bar_scale;
-			machinegun_bar.transform.localScale = scale;
+			machinegun_scale = machinegun_bar.transform.localScale;
+			machinegun_scale.x = machinegun_bar_scale;
+			machinegun_bar.transform.localScale = machinegun_scale;
 			energy_bar_scale = (this.cam_sys.plane_sys.plane_enegy_max - this.cam_sys.plane_sys.plane_enegy) / this.cam_sys.plane_sys.plane_enegy_max;
-			scale_ = energy_bar.transform.localScale;
-			scale_.x = energy_bar_scale;
-			energy_bar.transform.localScale = scale_;
+			energy_scale = energy_bar.transform.localScale;
+			energy_scale.x = energy_bar_scale;
+			energy_bar.transform.localScale = energy_scale;
 			if (this.cam_sys.plane_sys.machinegun_sys.machinegun_overheat)
 			{
 				if (!machinegun_no.activeSelf) machinegun_no.SetActive(true);
@@ -176,11 +176,11 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 			if (this.cam_sys.plane_sys.sniper_sys)
 			{
 				float sniper_bar_scale;
-				UnityEngine.Vector3 scale1;
+				UnityEngine.Vector3 sniper_scale;
 				sniper_bar_scale = (this.cam_sys.plane_sys.sniper_sys.sniper_reload_max - this.cam_sys.plane_sys.sniper_sys.sniper_reload) / this.cam_sys.plane_sys.sniper_sys.sniper_reload_max;
-				scale1 = sniper_bar.transform.localScale;
-				scale1.x = sniper_bar_scale;
-				sniper_bar.transform.localScale = scale1;
+				sniper_scale = sniper_bar.transform.localScale;
+				sniper_scale.x = sniper_bar_scale;
+				sniper_bar.transform.localScale = sniper_scale;
 				if (this.cam_sys.plane_sys.sniper_sys.sniper_reload > 0)
 				{
 					if (!sniper_no.activeSelf) sniper_no.SetActive(true);
@@ -191,21 +191,21 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 			{
 				if (sniper_bar.transform.localScale.x != 0)
 				{
-					UnityEngine.Vector3 scale2;
-					scale2 = sniper_bar.transform.localScale;
-					scale2.x = 0;
-					sniper_bar.transform.localScale = scale2;
+					UnityEngine.Vector3 sniper_scale;
+					sniper_scale = sniper_bar.transform.localScale;
+					sniper_scale.x = 0;
+					sniper_bar.transform.localScale = sniper_scale;
 				}
 				if (!sniper_no.activeSelf) sniper_no.SetActive(true);
 			}
 			if (this.cam_sys.plane_sys.shootgun_sys)
 			{
 				float shootgun_bar_scale;
-				UnityEngine.Vector3 scale3;
+				UnityEngine.Vector3 shootgun_scale;
 				shootgun_bar_scale = (this.cam_sys.plane_sys.shootgun_sys.shootgun_reload_max - this.cam_sys.plane_sys.shootgun_sys.shootgun_reload) / this.cam_sys.plane_sys.shootgun_sys.shootgun_reload_max;
-				scale3 = shootgun_bar.transform.localScale;
-				scale3.x = shootgun_bar_scale;
-				shootgun_bar.transform.localScale = scale3;
+				shootgun_scale = shootgun_bar.transform.localScale;
+				shootgun_scale.x = shootgun_bar_scale;
+				shootgun_bar.transform.localScale = shootgun_scale;
 				if (this.cam_sys.plane_sys.shootgun_sys.shootgun_reload > 0)
 				{
 					if (!shootgun_no.activeSelf) shootgun_no.SetActive(true);
@@ -216,21 +216,21 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 			{
 				if (shootgun_bar.transform.localScale.x != 0)
 				{
-					UnityEngine.Vector3 scale4;
-					scale4 = shootgun_bar.transform.localScale;
-					scale4.x = 0;
-					shootgun_bar.transform.localScale = scale4;
+					UnityEngine.Vector3 shootgun_scale;
+					shootgun_scale = shootgun_bar.transform.localScale;
+					shootgun_scale.x = 0;
+					shootgun_bar.transform.localScale = shootgun_scale;
 				}
 				if (!shootgun_no.activeSelf) shootgun_no.SetActive(true);
 			}
 			if (this.cam_sys.plane_sys.missile_con)
 			{
 				float missile_bar_scale;
-				UnityEngine.Vector3 scale5;
+				UnityEngine.Vector3 missile_scale;
 				missile_bar_scale = (this.cam_sys.plane_sys.missile_con.missile_reload_max - this.cam_sys.plane_sys.missile_con.missile_reload) / this.cam_sys.plane_sys.missile_con.missile_reload_max;
-				scale5 = missile_bar.transform.localScale;
-				scale5.x = missile_bar_scale;
-				missile_bar.transform.localScale = scale5;
+				missile_scale = missile_bar.transform.localScale;
+				missile_scale.x = missile_bar_scale;
+				missile_bar.transform.localScale = missile_scale;
 				if (this.cam_sys.plane_sys.missile_con.missile_reload > 0)
 				{
 					if (!missile_no.activeSelf) missile_no.SetActive(true);
@@ -241,10 +241,10 @@ public class ingame_ui : UnityEngine.MonoBehaviour
 			{
 				if (missile_bar.transform.localScale.x != 0)
 				{
-					UnityEngine.Vector3 scale6;
-					scale6 = missile_bar.transform.localScale;
-					scale6.x = 0;
-					missile_bar.transform.localScale = scale6;
+					UnityEngine.Vector3 missile_scale;
+					missile_scale = missile_bar.transform.localScale;
+					missile_scale.x = 0;
+					missile_bar.transform.localScale = missile_scale;
 				}
 				if (!missile_no.activeSelf) missile_no.SetActive(true);
 			}

@@ -203,8 +203,8 @@ public class mainbar_ui : MonoBehaviour
 			else
 				stage_lock[i].SetActive(true);
 
-			int ac  = Mathf.Clamp((PlayerPrefs.GetInt("mission") - i *12 ),0,12);
-		    stage_complete_uilabel[i].text = ac.ToString() + " / 12";
+			int complete_count  = Mathf.Clamp((PlayerPrefs.GetInt("mission") - i *12 ),0,12);
+		    stage_complete_uilabel[i].text = complete_count.ToString() + " / 12";
 
 		}
 	}
