@@ -30,23 +30,23 @@ public class al : MonoBehaviour
 	}
 	
 	public virtual IEnumerator  born_enemy ( int count_in  ){
-		var mission0  = loading.select_mission;
+		var mission  = loading.select_mission;
 		for ( var i  =  0; i < count_in; i++)
 		{
 			var enemy_id  = 0  ;
-			if (mission0 < 2){
+			if (mission < 2){
 				enemy_id = 0;
 			}
 			else {
-				if (mission0 < 4){
+				if (mission < 4){
 					enemy_id = Random.Range(0, 3);
 				}
 				else {
-					if (mission0 < 6){
+					if (mission < 6){
 						enemy_id = Random.Range(1, 4);
 					}
 					else {
-						enemy_id = (int)Random.Range(mission0 / 55.1f * enemy_all.Length + 1, mission0 / 55.1f * enemy_all.Length + 3);
+						enemy_id = (int)Random.Range(mission / 55.1f * enemy_all.Length + 1, mission / 55.1f * enemy_all.Length + 3);
 					}
 				}
 			}
